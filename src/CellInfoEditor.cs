@@ -939,11 +939,11 @@ namespace JalvoRia.VBReport.Design
 			CellInfo cellInfo = new CellInfo();
 			cellInfo.ID = (sectionType == 2) ? "明細" :
 				(sectionType == 3) ? "レポートヘッダ" : "レポートフッタ";
-			// The row follows the kind: detail 2 gives row 1, header 3 gives row 0, footer 4 gives
-			// row 1. Every new section spans columns 0 to 1.
-			cellInfo.CellPosition.StartRowIndex = (sectionType == 2) ? sectionType - 1 : sectionType - 3;
+			// The row follows the kind, as in Clear(): detail 2 gives row 1, header 3 gives row 0,
+			// footer 4 gives row 2. Every new section spans columns 0 to 1.
+			cellInfo.CellPosition.StartRowIndex = (sectionType == 2) ? sectionType - 1 : (sectionType == 3) ? 0 : 2;
 			cellInfo.CellPosition.StartColumnIndex = 0;
-			cellInfo.CellPosition.EndRowIndex = (sectionType == 2) ? sectionType - 1 : sectionType - 3;
+			cellInfo.CellPosition.EndRowIndex = (sectionType == 2) ? sectionType - 1 : (sectionType == 3) ? 0 : 2;
 			cellInfo.CellPosition.EndColumnIndex = 1;
 			cellInfo.CellPosition.RangeCell = true;
 			cellInfo.InfoKind = sectionType;
