@@ -58,6 +58,7 @@ namespace JalvoRia.VBReport.Design
             this.toolMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.excelMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.reloadMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.sourceMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.statusStrip = new System.Windows.Forms.StatusStrip();
 			this.toolStripStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
 			this.toolStripSeparator = new System.Windows.Forms.ToolStripSeparator();
@@ -259,7 +260,8 @@ namespace JalvoRia.VBReport.Design
 			// 
 			this.toolMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.excelMenu,
-            this.reloadMenu});
+            this.reloadMenu,
+            this.sourceMenu});
 			this.toolMenu.Name = "toolMenu";
 			this.toolMenu.Size = new System.Drawing.Size(60, 20);
 			this.toolMenu.Text = "ツール(&T)";
@@ -282,6 +284,14 @@ namespace JalvoRia.VBReport.Design
 			this.reloadMenu.ToolTipText = "Excel ファイルを再読み込み";
 			this.reloadMenu.Click += new System.EventHandler(this.reloadMenu_Click);
 			this.reloadMenu.Paint += new System.Windows.Forms.PaintEventHandler(this.reloadMenu_Paint);
+			// 
+			// sourceMenu
+			// 
+			this.sourceMenu.Name = "sourceMenu";
+			this.sourceMenu.Size = new System.Drawing.Size(220, 22);
+			this.sourceMenu.Text = "ソースコードの生成(&G)";
+			this.sourceMenu.ToolTipText = "ソースコードを生成してクリップボードに転送";
+			this.sourceMenu.Click += new System.EventHandler(this.sourceMenu_Click);
 			// 
 			// statusStrip
 			// 
@@ -445,6 +455,7 @@ namespace JalvoRia.VBReport.Design
 			this.cellInfoEditor.Size = new System.Drawing.Size(282, 690);
 			this.cellInfoEditor.TabIndex = 0;
 			this.cellInfoEditor.EditModified += new JalvoRia.VBReport.Design.CellInfoEditor.EditModifiedEventHandler(this.cellInfoEditor_EditModified);
+			this.cellInfoEditor.TreeViewAfterSelect += new JalvoRia.VBReport.Design.CellInfoEditor.TreeViewAfterSelectEventHandler(this.cellInfoEditor_TreeViewAfterSelect);
 			// 
 			// excelGridView
 			// 
@@ -458,6 +469,8 @@ namespace JalvoRia.VBReport.Design
 			this.excelGridView.SheetName = "";
 			this.excelGridView.Size = new System.Drawing.Size(658, 690);
 			this.excelGridView.TabIndex = 0;
+			this.excelGridView.ActiveCellChanged += new System.EventHandler(this.excelGridView_ActiveCellChanged);
+			this.excelGridView.FileNameChanged += new System.EventHandler(this.excelGridView_FileNameChanged);
 			// 
 			// contextMenuStrip
 			// 
@@ -554,6 +567,7 @@ namespace JalvoRia.VBReport.Design
         private System.Windows.Forms.ToolStripMenuItem toolMenu;
         private System.Windows.Forms.ToolStripMenuItem excelMenu;
         private System.Windows.Forms.ToolStripMenuItem reloadMenu;
+        private System.Windows.Forms.ToolStripMenuItem sourceMenu;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
         private System.Windows.Forms.ToolStripButton excelButton;
         private System.Windows.Forms.ToolStripButton reloadButton;

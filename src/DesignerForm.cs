@@ -84,6 +84,14 @@ namespace JalvoRia.VBReport.Design
 		}
 		#endregion
 
+		/// <summary>
+		/// ExcelGridView のファイル名が変わったらシートを表示し直す
+		/// </summary>
+		private void excelGridView_FileNameChanged(object sender, EventArgs e)
+		{
+			SetExcelGridView(excelGridView.FileName, false);
+		}
+
 		#region ExcelGridViewにデータを表示するメソッド
 		/// <summary>
 		/// ExcelGridViewにデータを表示するメソッド
@@ -575,8 +583,8 @@ namespace JalvoRia.VBReport.Design
 							DropData dropData = new DropData(cc.ExcelFileType, CellType.CELLNAME);
 							dropData.sx = rect1.X + 1;
 							dropData.sy = rect1.Y + 1;
-							dropData.ex = rect1.Width == rect1.X ? -1 : rect1.Width;
-							dropData.ey = rect1.Height == rect1.Y ? -1 : rect1.Height;
+							dropData.ex = rect1.Width == rect1.X ? -1 : rect1.Width + 1;
+							dropData.ey = rect1.Height == rect1.Y ? -1 : rect1.Height + 1;
 							dropData.cell = name;
 							datas.Add(dropData);
 						}
@@ -693,7 +701,7 @@ namespace JalvoRia.VBReport.Design
 					return BorderWeight.Thin;
 
 				case 12: //中二点鎖線
-					return BorderWeight.Thin;
+					return BorderWeight.Middle;
 
 				case 13: //斜め一点鎖線
 					return BorderWeight.Middle;
@@ -759,22 +767,22 @@ namespace JalvoRia.VBReport.Design
 		{
 			switch (verticalAlign)
 			{
-				// The codes do not follow the order of the VAlign names: 0 gives Justified and 4
-				// gives Center. Unknown codes give Top.
+				// The codes are 0 top, 1 centre, 2 bottom, 3 justify and 4 distributed. Unknown
+				// codes give Top.
 				case 0:
-					return VAlign.Justified;
+					return VAlign.Top;
 
 				case 1:
-					return VAlign.Top;
+					return VAlign.Center;
 
 				case 2:
 					return VAlign.Bottom;
 
 				case 3:
-					return VAlign.Distributed;
+					return VAlign.Justified;
 
 				case 4:
-					return VAlign.Center;
+					return VAlign.Distributed;
 
 				default:
 					return VAlign.Top;
@@ -1390,8 +1398,8 @@ namespace JalvoRia.VBReport.Design
 							DropData dropData = new DropData(cc.ExcelFileType, CellType.CELLNAME);
 							dropData.sx = rect.X + 1;
 							dropData.sy = rect.Y + 1;
-							dropData.ex = rect.Width == rect.X ? -1 : rect.Width;
-							dropData.ey = rect.Height == rect.Y ? -1 : rect.Height;
+							dropData.ex = rect.Width == rect.X ? -1 : rect.Width + 1;
+							dropData.ey = rect.Height == rect.Y ? -1 : rect.Height + 1;
 							dropData.cell = name;
 							datas.Add(dropData);
 						}

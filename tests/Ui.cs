@@ -184,6 +184,20 @@ namespace JalvoRia.VBReport.Design.Tests
 			return method.Invoke(target is Type ? null : target, args);
 		}
 
+		/// <summary>Opens the menu, so that its items update their state as they are painted, and clicks the item.</summary>
+		public static void ClickMenu(object target, string menu, string name)
+		{
+			ToolStripDropDownItem dropDown = Field<ToolStripDropDownItem>(target, menu);
+			dropDown.ShowDropDown();
+			for (int i = 0; i < 5; i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+			Click(target, name);
+			dropDown.HideDropDown();
+		}
+
 		public static void Click(object target, string name)
 		{
 			Field<ToolStripItem>(target, name).PerformClick();
