@@ -113,11 +113,14 @@ namespace JalvoRia.VBReport.Design
 			if (value is string)
 				return (string)value;
 			byte[] bytes = value as byte[];
-			if (value is Stream)
+			Stream stream = value as Stream;
+			if (stream != null)
 			{
+				if (stream.CanSeek)
+					stream.Position = 0;
 				using (MemoryStream memory = new MemoryStream())
 				{
-					((Stream)value).CopyTo(memory);
+					stream.CopyTo(memory);
 					bytes = memory.ToArray();
 				}
 			}

@@ -91,6 +91,17 @@ namespace JalvoRia.VBReport.Design.Tests
 		}
 
 		[Fact]
+		public void MediumBordersAreDrawnMiddle()
+		{
+			Ui.Run(() =>
+			{
+				DesignerForm form = new DesignerForm();
+				string weights = string.Concat(Enumerable.Range(1, 13).Select(code => (int)Ui.Call(form, "GetBorderWeight", (short)code)));
+				Assert.Equal("0100200101011", weights);
+			});
+		}
+
+		[Fact]
 		public void OpenExcelShowsTheSheetAndAddsItsNames()
 		{
 			string path = Workbook(false);

@@ -18,7 +18,8 @@ namespace JalvoRia.VBReport.Design.Tests
 	public static class Ui
 	{
 		private static readonly Form host;
-		private static readonly List<Func<Form, bool>> answers = new List<Func<Form, bool>>();
+		private static readonly List<KeyValuePair<Func<Form, bool>, Action<Form>>> answers = new List<KeyValuePair<Func<Form, bool>, Action<Form>>>();
+		private static Exception answerError;
 		private static readonly Dictionary<Form, DateTime> waiting = new Dictionary<Form, DateTime>();
 		public static readonly List<string> Messages = new List<string>();
 
@@ -51,6 +52,8 @@ namespace JalvoRia.VBReport.Design.Tests
 				Messages.Clear();
 				try { action(); }
 				catch (Exception e) { error = e is TargetInvocationException ? e.InnerException : e; }
+				error = answerError ?? error;
+				answerError = null;
 				if (error == null && answers.Count > 0)
 					error = new Exception(answers.Count + " expected window(s) never opened");
 				answers.Clear();
@@ -83,6 +86,8 @@ namespace JalvoRia.VBReport.Design.Tests
 			thread.Start();
 			if (!thread.Join(120000))
 				throw new TimeoutException("the program did not end");
+			error = answerError ?? error;
+			answerError = null;
 			if (error == null && answers.Count > 0)
 				error = new Exception(answers.Count + " expected window(s) never opened");
 			answers.Clear();
@@ -90,34 +95,35 @@ namespace JalvoRia.VBReport.Design.Tests
 				ExceptionDispatchInfo.Capture(error).Throw();
 		}
 
+		private static void Add(Func<Form, bool> match, Action<Form> act)
+		{
+			answers.Add(new KeyValuePair<Func<Form, bool>, Action<Form>>(match, act));
+		}
+
 		/// <summary>The next shown form of type T gets act.</summary>
 		public static void Answer<T>(Action<T> act) where T : Form
 		{
-			answers.Add(f => { if (!(f is T)) return false; act((T)f); return true; });
+			Add(f => f is T, f => act((T)f));
 		}
 
 		/// <summary>The next message box is answered with result; its text goes to Messages.</summary>
 		public static void AnswerMessage(DialogResult result)
 		{
-			answers.Add(f =>
+			Add(f => f.GetType().Name == "MessageBoxForm", f =>
 			{
-				if (f.GetType().Name != "MessageBoxForm") return false;
 				Messages.Add((string)Field(f, "msgbox_text"));
 				f.DialogResult = result;
-				return true;
 			});
 		}
 
 		/// <summary>The next file dialog gets path typed in and its Open / Save button clicked.</summary>
 		public static void AnswerFile(string path)
 		{
-			answers.Add(f =>
+			Add(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm", f =>
 			{
-				if (f.GetType().FullName != "System.Windows.Forms.CommonDialog+DialogForm") return false;
 				Control[] controls = All(f).ToArray();
 				controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = path;
 				controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
-				return true;
 			});
 		}
 
@@ -139,10 +145,17 @@ namespace JalvoRia.VBReport.Design.Tests
 			{
 				if (modal && !form.Modal || form is DesignerForm && !((DesignerForm)form).IsShow)
 					continue;
-				Func<Form, bool> answer = answers.FirstOrDefault(a => a(form));
-				if (answer != null)
+				int index = answers.FindIndex(a => a.Key(form));
+				if (index >= 0)
 				{
-					answers.Remove(answer);
+					Action<Form> act = answers[index].Value;
+					answers.RemoveAt(index);
+					// Run after the tick, so that a window the answer opens is answered by later ticks.
+					form.BeginInvoke((MethodInvoker)(() =>
+					{
+						try { act(form); }
+						catch (Exception error) { answerError = answerError ?? error; form.Close(); }
+					}));
 					return;
 				}
 				// A modal window nobody answers would block the test: it is cancelled after 10 s.
