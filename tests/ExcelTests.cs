@@ -66,6 +66,16 @@ namespace JalvoRia.VBReport.Design.Tests
 			});
 		}
 
+		/// <summary>Opens a designer and the Data sheet of the workbook at path (File > Open Excel).</summary>
+		internal static DesignerForm OpenExcel(string path)
+		{
+			DesignerForm form = Open(new Cells());
+			Ui.AnswerFile(path);
+			AnswerSheet("Data", false);
+			Ui.Click(form, "openExcelFileMenu");
+			return form;
+		}
+
 		internal static ExcelGridView.ExcelGridView Grid(DesignerForm form)
 		{
 			return Ui.Field<ExcelGridView.ExcelGridView>(form, "excelGridView");
@@ -136,10 +146,7 @@ namespace JalvoRia.VBReport.Design.Tests
 			string path = Workbook(false);
 			Ui.Run(() =>
 			{
-				DesignerForm form = Open(new Cells());
-				Ui.AnswerFile(path);
-				AnswerSheet("Data", false);
-				Ui.Click(form, "openExcelFileMenu");
+				DesignerForm form = OpenExcel(path);
 				File.Copy(Workbook(false, "Changed"), path, true);
 				Ui.ClickMenu(form, "toolMenu", "reloadMenu");
 				AssertShowsData(form, "Changed");

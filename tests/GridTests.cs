@@ -34,11 +34,7 @@ namespace JalvoRia.VBReport.Design.Tests
 			string path = Workbook(false);
 			Ui.Run(() =>
 			{
-				DesignerForm form = Open(new Cells());
-				Ui.AnswerFile(path);
-				AnswerSheet("Data", false);
-				Ui.Click(form, "openExcelFileMenu");
-
+				DesignerForm form = OpenExcel(path);
 				Drag(form, new Point(3, 3), new Point(3, 3));
 				Ui.Click(form, "toolStripAddMenuItem");
 				Drag(form, new Point(3, 5), new Point(4, 7));
