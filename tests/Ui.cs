@@ -97,7 +97,8 @@ namespace JalvoRia.VBReport.Design.Tests
 
 		private static void Add(Func<Form, bool> match, Action<Form> act)
 		{
-			answers.Add(new KeyValuePair<Func<Form, bool>, Action<Form>>(match, act));
+			lock (answers)
+				answers.Add(new KeyValuePair<Func<Form, bool>, Action<Form>>(match, act));
 		}
 
 		/// <summary>The next shown form of type T gets act.</summary>
@@ -139,7 +140,14 @@ namespace JalvoRia.VBReport.Design.Tests
 
 		private static void Tick(object sender, EventArgs e)
 		{
-			Form[] forms = Application.OpenForms.Cast<Form>().Where(f => f != host && f.Visible).ToArray();
+			lock (answers)
+				Answer();
+		}
+
+		/// <summary>Gives the first waiting answer that fits to a window of this thread.</summary>
+		private static void Answer()
+		{
+			Form[] forms = Application.OpenForms.Cast<Form>().Where(f => f != host && f.Visible && !f.InvokeRequired).ToArray();
 			bool modal = forms.Any(f => f.Modal);
 			foreach (Form form in forms)
 			{
