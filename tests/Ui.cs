@@ -52,11 +52,7 @@ namespace JalvoRia.VBReport.Design.Tests
 				Messages.Clear();
 				try { action(); }
 				catch (Exception e) { error = e is TargetInvocationException ? e.InnerException : e; }
-				error = answerError ?? error;
-				answerError = null;
-				if (error == null && answers.Count > 0)
-					error = new Exception(answers.Count + " expected window(s) never opened");
-				answers.Clear();
+				error = Finish(error);
 				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != host).ToArray())
 					form.Dispose();
 			}));
@@ -86,13 +82,25 @@ namespace JalvoRia.VBReport.Design.Tests
 			thread.Start();
 			if (!thread.Join(120000))
 				throw new TimeoutException("the program did not end");
-			error = answerError ?? error;
-			answerError = null;
-			if (error == null && answers.Count > 0)
-				error = new Exception(answers.Count + " expected window(s) never opened");
-			answers.Clear();
+			error = Finish(error);
 			if (error != null)
 				ExceptionDispatchInfo.Capture(error).Throw();
+		}
+
+		/// <summary>
+		/// Ends a run: the first error of the run or of an answer, or an answer left unused.
+		/// </summary>
+		private static Exception Finish(Exception error)
+		{
+			lock (answers)
+			{
+				error = answerError ?? error;
+				answerError = null;
+				if (error == null && answers.Count > 0)
+					error = new Exception(answers.Count + " expected window(s) never opened");
+				answers.Clear();
+			}
+			return error;
 		}
 
 		private static void Add(Func<Form, bool> match, Action<Form> act)
