@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
 using JalvoRia.ExcelGridView;
@@ -137,6 +138,39 @@ namespace JalvoRia.VBReport.Design.Tests
 				Assert.Equal(RepeatType.Row, fields[2].RepeatInfo.RepeatType);
 				Assert.Equal(3, fields[2].RepeatInfo.RepeatLength);
 				Assert.Equal(CellType.CELLNAME, fields[2].CellType);
+			});
+		}
+
+		[Fact]
+		public void OpenExcelReadsStylesOtherProgramsWrite()
+		{
+			XSSFWorkbook book = new XSSFWorkbook();
+			ICellStyle style = book.CreateCellStyle();
+			style.FillPattern = FillPattern.SolidForeground;
+			style.FillForegroundColor = IndexedColors.Yellow.Index;
+			style.BorderBottom = NPOI.SS.UserModel.BorderStyle.Medium;
+			book.CreateSheet("Data").CreateRow(1).CreateCell(1).CellStyle = style;
+			string path = Ui.TempFile("other.xlsx");
+			using (FileStream stream = File.Create(path))
+				book.Write(stream);
+			// As other programs write it: fill 0 with no pattern type, cell formats without applyBorder.
+			using (ZipArchive zip = new ZipArchive(File.Open(path, FileMode.Open), ZipArchiveMode.Update))
+			{
+				ZipArchiveEntry entry = zip.GetEntry("xl/styles.xml");
+				string xml;
+				using (StreamReader reader = new StreamReader(entry.Open()))
+					xml = reader.ReadToEnd();
+				entry.Delete();
+				using (StreamWriter writer = new StreamWriter(zip.CreateEntry("xl/styles.xml").Open()))
+					writer.Write(xml.Replace("<patternFill patternType=\"none\"/>", "<patternFill/>").Replace(" applyBorder=\"1\"", ""));
+			}
+			Ui.Run(() =>
+			{
+				DesignerForm form = OpenExcel(path);
+				Assert.True(form.Visible);
+				RangeInfo fill = Grid(form).RangeInfoList.Single(r => r.Column == 1 && r.Row == 1);
+				Assert.Equal(Color.FromArgb(255, 255, 0).ToArgb(), ((SolidBrush)fill.Brush).Color.ToArgb());
+				Assert.Equal(BorderWeight.Middle, fill.Bottom?.Weight);
 			});
 		}
 

@@ -375,6 +375,10 @@ namespace JalvoRia.VBReport
 		private static CellAttrInfo Attr(ICellStyle style, bool xls)
 		{
 			CellAttrInfo info = new CellAttrInfo();
+			XSSFCellStyle x = style as XSSFCellStyle;
+			// 罫線は applyBorder がなくても書式の罫線 (borderId) で引く
+			if (x != null)
+				x.GetCoreXf().applyBorder = true;
 			info.alc = (short)style.Alignment;
 			info.alcV = (short)Math.Max(0, (int)style.VerticalAlignment);
 			info.dgLeft = (short)style.BorderLeft;
@@ -383,9 +387,9 @@ namespace JalvoRia.VBReport
 			info.dgBottom = (short)style.BorderBottom;
 			info.dgDiag = (short)style.BorderDiagonalLineStyle;
 			info.grbitDiag = (short)style.BorderDiagonal;
-			info.fls = (short)style.FillPattern;
+			// 種類のないパターン (<patternFill/>) は塗りつぶしなし
+			info.fls = x != null && x.GetCTFill().patternFill?.patternType == null ? (short)0 : (short)style.FillPattern;
 			info.ifnt = style.FontIndex;
-			XSSFCellStyle x = style as XSSFCellStyle;
 			info.icvLeft = xls ? style.LeftBorderColor : Rgb(x.LeftBorderXSSFColor, 0);
 			info.icvRight = xls ? style.RightBorderColor : Rgb(x.RightBorderXSSFColor, 0);
 			info.icvTop = xls ? style.TopBorderColor : Rgb(x.TopBorderXSSFColor, 0);
