@@ -77,9 +77,6 @@ namespace JalvoRia.VBReport.Design
             if (textBoxComponentName.Text.Length == 0)
             {
                 MessageBox.Show("コンポーネント名を入力してください。", "ExcelCreator 2016", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                // buttonOK has DialogResult OK, so the modal dialog would close on click.
-                // Resetting it to None keeps the dialog open for correction.
-                base.DialogResult = DialogResult.None;
             }
             else
             {
@@ -92,13 +89,11 @@ namespace JalvoRia.VBReport.Design
                         if (textBoxFileName.Text.Length == 0)
                         {
                             MessageBox.Show("ファイル名を入力してください。", "ExcelCreator 2016", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                            base.DialogResult = DialogResult.None;
                             return;
                         }
                         else if (textBoxSheetCount.Text.Length == 0)
                         {
                             MessageBox.Show("シート数を入力してください。", "ExcelCreator 2016", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                            base.DialogResult = DialogResult.None;
                             return;
                         }
                         break;
@@ -106,13 +101,11 @@ namespace JalvoRia.VBReport.Design
                         if (textBoxFileName.Text.Length == 0)
                         {
                             MessageBox.Show("ファイル名を入力してください。", "ExcelCreator 2016", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                            base.DialogResult = DialogResult.None;
                             return;
                         }
                         else if (textBoxTemplateName.Text.Length == 0)
                         {
                             MessageBox.Show("テンプレート ファイル名を入力してください。", "ExcelCreator 2016", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                            base.DialogResult = DialogResult.None;
                             return;
                         }
                         break;
@@ -120,19 +113,16 @@ namespace JalvoRia.VBReport.Design
                         if (textBoxFileName.Text.Length == 0)
                         {
                             MessageBox.Show("ファイル名を入力してください。", "ExcelCreator 2016", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                            base.DialogResult = DialogResult.None;
                             return;
                         }
                         else if (textBoxTemplateName.Text.Length == 0)
                         {
                             MessageBox.Show("テンプレート ファイル名を入力してください。", "ExcelCreator 2016", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                            base.DialogResult = DialogResult.None;
                             return;
                         }
                         else if (textBoxEmbedInfo.Text.Length == 0)
                         {
                             MessageBox.Show("Embed の引数名を入力してください。", "ExcelCreator 2016", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                            base.DialogResult = DialogResult.None;
                             return;
                         }
                         break;
@@ -141,7 +131,6 @@ namespace JalvoRia.VBReport.Design
                         if (textBoxFileName.Text.Length == 0)
                         {
                             MessageBox.Show("ファイル名を入力してください。", "ExcelCreator 2016", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                            base.DialogResult = DialogResult.None;
                             return;
                         }
                         break;
@@ -163,6 +152,8 @@ namespace JalvoRia.VBReport.Design
                 templateName = textBoxTemplateName.Text;
                 embedVariable = textBoxEmbedInfo.Text;
                 closeBook = checkBoxCloseInfo.Checked;
+                // buttonOK has no DialogResult: the dialog closes with OK only here, after every check.
+                base.DialogResult = DialogResult.OK;
                 base.Close();
             }
         }
@@ -408,7 +399,6 @@ namespace JalvoRia.VBReport.Design
             // 
             // buttonOK
             // 
-            this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonOK.Location = new System.Drawing.Point(414, 439);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new System.Drawing.Size(88, 29);

@@ -45,16 +45,19 @@ namespace JalvoRia.VBReport.Design.Tests
 					Ui.AnswerMessage(DialogResult.OK);
 					Ui.Field<Button>(d, "buttonOK").PerformClick();
 					Assert.Equal("コンポーネント名を入力してください。", Ui.Messages[0]);
-					Assert.True(d.Visible);
-					Ui.Field<TextBox>(d, "textBoxComponentName").Text = "xlsx1";
-					Ui.Field<TextBox>(d, "textBoxDataSetName").Text = "ds";
-					Ui.Field<TextBox>(d, "textBoxCounterName").Text = "row";
-					Ui.Field<RadioButton>(d, vb ? "radioButtonVB" : "radioButtonCS").Checked = true;
-					Ui.Field<ComboBox>(d, "comboBoxOpenInfo").SelectedIndex = (int)OpenType.Overlay;
-					Ui.Field<TextBox>(d, "textBoxFileName").Text = "out.xlsx";
-					Ui.Field<TextBox>(d, "textBoxTemplateName").Text = "tpl.xlsx";
-					Ui.AnswerMessage(DialogResult.OK);
-					Ui.Field<Button>(d, "buttonOK").PerformClick();
+					// The dialog stays open after the message: a later tick gives the corrected input.
+					Ui.Answer<DesignInfoDialog>(again =>
+					{
+						Ui.Field<TextBox>(again, "textBoxComponentName").Text = "xlsx1";
+						Ui.Field<TextBox>(again, "textBoxDataSetName").Text = "ds";
+						Ui.Field<TextBox>(again, "textBoxCounterName").Text = "row";
+						Ui.Field<RadioButton>(again, vb ? "radioButtonVB" : "radioButtonCS").Checked = true;
+						Ui.Field<ComboBox>(again, "comboBoxOpenInfo").SelectedIndex = (int)OpenType.Overlay;
+						Ui.Field<TextBox>(again, "textBoxFileName").Text = "out.xlsx";
+						Ui.Field<TextBox>(again, "textBoxTemplateName").Text = "tpl.xlsx";
+						Ui.AnswerMessage(DialogResult.OK);
+						Ui.Field<Button>(again, "buttonOK").PerformClick();
+					});
 				});
 				Ui.ClickMenu(form, "toolMenu", "sourceMenu");
 				Assert.Equal("ソースコードをクリップボードに転送しました。", Ui.Messages[1]);
