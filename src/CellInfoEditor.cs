@@ -30,7 +30,7 @@ namespace JalvoRia.VBReport.Design
         /// <summary>
         /// Win32 tree-view and scroll messages, sent directly to the tree's handle.
         /// </summary>
-        const uint TVM_SETINSERTMARK = 0x1118;
+        const uint TVM_SETINSERTMARK = 0x111A;
         const uint WM_VSCROLL = 0x0115;
         //wParam
         const int SB_LINEUP = 0x0;
@@ -1178,13 +1178,14 @@ namespace JalvoRia.VBReport.Design
 
 		private void treeView_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
 		{
-			ModifyProperty();
 			CellInfo cellInfo = (CellInfo)treeView.SelectedNode.Tag;
 			// Label is null when editing was cancelled, and the ID then stays as it was.
 			if (e.Label != null)
 			{
 				cellInfo.ID = e.Label;
 			}
+			// Recorded after the ID changes, so that redo restores the new ID.
+			ModifyProperty();
 			propertyGrid.Refresh();
 		}
 

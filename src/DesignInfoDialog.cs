@@ -91,7 +91,7 @@ namespace JalvoRia.VBReport.Design
                             MessageBox.Show("ファイル名を入力してください。", "ExcelCreator 2016", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             return;
                         }
-                        else if (textBoxSheetCount.Text.Length == 0)
+                        else if (!int.TryParse(textBoxSheetCount.Text, out sheetCount))
                         {
                             MessageBox.Show("シート数を入力してください。", "ExcelCreator 2016", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             return;
@@ -145,8 +145,8 @@ namespace JalvoRia.VBReport.Design
                 // (Version)2. The item order must follow the Version enum, and CheckVersion and
                 // Load apply the inverse, value - 2.
                 version = (Version)(comboBoxVersion.SelectedIndex + 2);
-                // TryParse is used only for its out value. Non-numeric text such as "abc" yields a
-                // sheet count of 0, with no message.
+                // Create has checked the count above. The other modes do not use it, and text that
+                // is not a number gives 0.
                 int.TryParse(textBoxSheetCount.Text, out sheetCount);
                 fileName = textBoxFileName.Text;
                 templateName = textBoxTemplateName.Text;
@@ -326,17 +326,18 @@ namespace JalvoRia.VBReport.Design
             textBoxDataSetName.Text = dataSetName;
             textBoxCounterName.Text = counterName;
             // Setting the index raises comboBoxOpenInfo_SelectedIndexChanged, which sets the
-            // enabled states. The lines below then override some of them.
+            // enabled states. The lines below keep them: every mode takes a file name, and
+            // Overlay and Embed take a template name.
             comboBoxOpenInfo.SelectedIndex = (int)openType;
             comboBoxVersion.SelectedIndex = ((int)version) - 2;
             textBoxSheetCount.Text = sheetCount.ToString();
             textBoxFileName.Text = fileName;
             if (openType == OpenType.Embed)
             {
-                textBoxFileName.Enabled = false;
+                textBoxFileName.Enabled = true;
             }
             textBoxTemplateName.Text = templateName;
-            if (openType != OpenType.Overlay)
+            if (openType != OpenType.Overlay && openType != OpenType.Embed)
             {
                 textBoxTemplateName.Enabled = false;
                 buttonRefTemplate.Enabled = false;

@@ -166,7 +166,10 @@ namespace JalvoRia.VBReport.Design
             document.Close();
 
 			if(sheetCount == 0) 
+			{
+				cc.CloseBook(false);
 				return;
+			}
 
 			List<PageData> pageData = null;	//issue:#151 pageData配列なしに変更
 			ViewData vdata = null;
@@ -181,7 +184,10 @@ namespace JalvoRia.VBReport.Design
 			}
 
 			if(vdata == null)
+			{
+				cc.CloseBook(false);
 				return;
+			}
 
 			cc.GetVarNames();	//issue:#151 VarNameをセットするために実行
 
@@ -322,7 +328,7 @@ namespace JalvoRia.VBReport.Design
 								Bitmap bitmap = null;
 								// Pattern bitmaps are cached per fill/foreground/background
 								// combination, so cells with identical patterns share one bitmap.
-								// A null pattern is not cached.
+								// A null pattern is not cached, and the cell is left unfilled.
 								string key = info.fls.ToString() + "-" + info.icvFore.ToString("X6") + "-" + info.icvBack.ToString("X6");
 								if(dicBitmap.ContainsKey(key) == false)
 								{
@@ -335,7 +341,8 @@ namespace JalvoRia.VBReport.Design
 									bitmap = dicBitmap[key];
 								}
 
-								brush = new TextureBrush(bitmap as Image);
+								if(bitmap != null)
+									brush = new TextureBrush(bitmap as Image);
 							}
 						}
 						if(info.dgTop > 0)
@@ -883,7 +890,7 @@ namespace JalvoRia.VBReport.Design
 		private void cellInfoEditor_EditModified(object sender, System.EventArgs e)
 		{
 			saveFileMenu.Enabled = saveFileButton.Enabled = this.IsModify();	//issue:#151 ステータスに一緒に表示
-			undoMenu.Enabled = undoButton.Enabled = this.IsModify();
+			undoMenu.Enabled = undoButton.Enabled = this.cellInfoEditor.CanUndo;
 			redoMenu.Enabled = redoButton.Enabled = this.cellInfoEditor.CanRedo;
 
 			// The title is rebuilt only when the "*" marker no longer matches the modified state.
@@ -916,6 +923,8 @@ namespace JalvoRia.VBReport.Design
 
             //issue:26950 初った時に新規作成の場合はExcelファイルを読込まないように修正
 			excelGridView.FileName = "";
+			// The new design has no file yet, so Save asks for one.
+			fileName = "";
 			sheetName = "Sheet1";
 			this.cellInfoEditor.Clear();
 			SetTitle();

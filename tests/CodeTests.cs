@@ -21,10 +21,10 @@ namespace JalvoRia.VBReport.Design.Tests
 			return range;
 		}
 
-		/// <summary>Sheet1 with two fields and a vertical repeat of two columns over B5:C6.</summary>
+		/// <summary>Sheet1 with two fields and a vertical repeat of two columns over B5:C6, saved with Embed.</summary>
 		private static Cells Design()
 		{
-			Cells cells = new Cells();
+			Cells cells = new Cells { OpenType = OpenType.Embed };
 			CellInfo sheet = new CellInfo { ID = "Sheet1", InfoKind = 1 };
 			sheet.CellInfoes.Add(Field("名前", 1, 1));
 			sheet.CellInfoes.Add(Field("日付", 3, 1));
@@ -41,6 +41,8 @@ namespace JalvoRia.VBReport.Design.Tests
 				DesignerForm form = Open(Design());
 				Ui.Answer<DesignInfoDialog>(d =>
 				{
+					// Embed, the saved mode, takes a file and a template name.
+					Assert.True(Ui.Field<TextBox>(d, "textBoxFileName").Enabled && Ui.Field<TextBox>(d, "textBoxTemplateName").Enabled);
 					Ui.Field<TextBox>(d, "textBoxComponentName").Text = "";
 					Ui.AnswerMessage(DialogResult.OK);
 					Ui.Field<Button>(d, "buttonOK").PerformClick();

@@ -81,7 +81,7 @@ namespace JalvoRia.VBReport.Design.Tests
 		[Fact]
 		public void SaveAndSaveAsWriteTheDesign()
 		{
-			string first = Ui.TempFile("first.dsnx"), second = Ui.TempFile("second.dsnx");
+			string first = Ui.TempFile("first.dsnx"), second = Ui.TempFile("second.dsnx"), third = Ui.TempFile("third.dsnx");
 			Ui.Run(() =>
 			{
 				DesignerForm form = Open(new Cells());
@@ -96,6 +96,14 @@ namespace JalvoRia.VBReport.Design.Tests
 				Ui.Click(form, "saveFileMenu");
 				Ui.AnswerFile(second);
 				Ui.Click(form, "saveAsFileMenu");
+
+				// A new design is not saved over the last file: Save asks for a path.
+				AnswerReportType(false);
+				Ui.Click(form, "newFileMenu");
+				Select(form, Tree(form).Nodes[0].Nodes[0]);
+				Ui.Click(form, "addCellMenu");
+				Ui.AnswerFile(third);
+				Ui.Click(form, "saveFileMenu");
 				form.Dispose();
 			});
 			Cells saved = new Cells();
@@ -103,6 +111,7 @@ namespace JalvoRia.VBReport.Design.Tests
 			Assert.Equal(2, saved.BookInfo.CellInfoes[0].CellInfoes.Count);
 			saved.LoadFile(second);
 			Assert.Equal("新しい項目", saved.BookInfo.CellInfoes[0].CellInfoes[1].ID);
+			Assert.True(File.Exists(third));
 		}
 
 		[Fact]

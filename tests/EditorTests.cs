@@ -82,6 +82,12 @@ namespace JalvoRia.VBReport.Design.Tests
 				Assert.Equal("新しいブック(新しいシート(単価))", Shape(Node(form)));
 				Ui.Click(form, "undoMenu");
 				Assert.Equal("新しいブック(新しいシート(新しい項目,単価))", Shape(Node(form)));
+
+				Select(form, Node(form, 0, 1));
+				Ui.Call(editor, "treeView_AfterLabelEdit", Tree(form), new NodeLabelEditEventArgs(Node(form, 0, 1), "数量"));
+				Ui.Click(form, "undoMenu");
+				Ui.Click(form, "redoMenu");
+				Assert.Equal("数量", ((CellInfo)Node(form, 0, 1).Tag).ID);
 				form.Dispose();
 			});
 		}
