@@ -270,7 +270,7 @@ namespace JalvoRia.VBReport.Design
             CellInfo cellInfoBook = new CellInfo();
             cellInfoBook.ID = "新しいブック";
             // A sectioned report's book gets kind -1; a plain one gets kind 0.
-            cellInfoBook.InfoKind = ((int)cells.ReportType == 0) ? 0 : -1;    //セクションなし
+            cellInfoBook.InfoKind = (cells.ReportType == ReportType.PageReport) ? 0 : -1;    //セクションなし
             cellInfoBook.CellValue.DataSource = cells.DataSource;
             TreeNode nodeBook = new TreeNode();
             nodeBook.Text = cellInfoBook.ID;
@@ -978,7 +978,7 @@ namespace JalvoRia.VBReport.Design
 					}
 					else
 					{
-						if ((int)cells.ReportType == 0)     //セクションなし
+						if (cells.ReportType == ReportType.PageReport)     //セクションなし
 						{
 							if (selectNode.PrevNode != null)
 							{
@@ -1035,7 +1035,7 @@ namespace JalvoRia.VBReport.Design
 					}
 					else
 					{
-						if ((int)cells.ReportType == 0)     //セクションなし
+						if (cells.ReportType == ReportType.PageReport)     //セクションなし
 						{
 							if (selectNode.NextNode != null)
 							{
@@ -1441,7 +1441,7 @@ namespace JalvoRia.VBReport.Design
 						{
 							// In a sectioned report a node can only be reordered within its own
 							// parent. Dropping into a node is not handled there.
-							if ((int)cells.ReportType == 0 || (cells.ReportType == ReportType.SectionReport && node.Parent == dropTreeNode.Parent))
+							if (cells.ReportType == ReportType.PageReport || (cells.ReportType == ReportType.SectionReport && node.Parent == dropTreeNode.Parent))
 							{
 								MoveNode(dropTreeNode.Parent, dropTreeNode.Index, node);
 								node.Expand();
@@ -1450,7 +1450,7 @@ namespace JalvoRia.VBReport.Design
 						}
 						else
 						{
-							if ((int)cells.ReportType == 0)     //セクションなし
+							if (cells.ReportType == ReportType.PageReport)     //セクションなし
 							{
 								// Both branches move the node the same way; they differ only in
 								// which node is expanded and selected afterwards.
@@ -1583,7 +1583,7 @@ namespace JalvoRia.VBReport.Design
 					// means the drop carried no cell position.
 					if (dropData.sx != 0 || dropData.ey < 1048576)
 					{
-						if ((int)cells.ReportType == 0)     //セクションなし
+						if (cells.ReportType == ReportType.PageReport)     //セクションなし
 						{
 							SetDropData(dropData);
 						}
