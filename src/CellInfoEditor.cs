@@ -1546,7 +1546,7 @@ namespace JalvoRia.VBReport.Design
 						// 2, row 1.
 						cellInfo.CellPosition.StartColumnIndex = cellInfo.CellPosition.EndColumnIndex = v.x - 1;
 						cellInfo.CellPosition.StartRowIndex = cellInfo.CellPosition.EndRowIndex = v.y - 1;
-						cellInfo.CellValue.DataType = 0;
+						cellInfo.CellValue.DataType = DataType.Value;
 						cellInfo.CellType = CellType.Detail;
 						cellInfo.InfoKind = 2;
 						cellInfo.CellValue.DataSource = cells.DataSource;
@@ -1784,7 +1784,7 @@ namespace JalvoRia.VBReport.Design
 				cellInfo.CellPosition.EndColumnIndex = dropData.sx - 1;
 				cellInfo.CellPosition.EndRowIndex = dropData.sy - 1;
 				cellInfo.CellValue.DataType = dropData.dataType;
-				cellInfo.RepeatInfo.RepeatType = 0;
+				cellInfo.RepeatInfo.RepeatType = RepeatType.None;
 				cellInfo.InfoKind = 2;
 				cellInfo.SheetName = dropData.sheetName;
 				cellInfo.CellValue.DataSource = cells.DataSource;
@@ -1812,7 +1812,7 @@ namespace JalvoRia.VBReport.Design
 						EndRowIndex = dropData.sy == 0 ? rowMax : dropData.ey - 1
 					},
 					CellValue = { DataType = dropData.dataType, DataSource = cells.DataSource },
-					RepeatInfo = { RepeatType = 0 },
+					RepeatInfo = { RepeatType = RepeatType.None },
 					InfoKind = 2,
 					SheetName = dropData.sheetName
 				};
@@ -1833,7 +1833,7 @@ namespace JalvoRia.VBReport.Design
 				cellInfo.CellPosition.RangeCell = true;
 
 				cellInfo.CellValue.DataType = dropData.dataType;
-				cellInfo.RepeatInfo.RepeatType = 0;
+				cellInfo.RepeatInfo.RepeatType = RepeatType.None;
 				cellInfo.InfoKind = 2;
 				cellInfo.SheetName = dropData.sheetName;
 				cellInfo.CellValue.DataSource = cells.DataSource;
@@ -1852,7 +1852,7 @@ namespace JalvoRia.VBReport.Design
 							child.ID = child.CellPosition.ToString();
 
 							child.CellValue.DataType = dropData.dataType;
-							child.RepeatInfo.RepeatType = 0;
+							child.RepeatInfo.RepeatType = RepeatType.None;
 							child.InfoKind = 2;
 							child.SheetName = dropData.sheetName;
 							child.CellValue.DataSource = cells.DataSource;
@@ -1916,7 +1916,7 @@ namespace JalvoRia.VBReport.Design
 										dropData.sy == 0 ? 0 : dropData.sy - 1;
 									child.ID = child.CellPosition.ToString();
 									child.CellValue.DataType = dropData.dataType;
-									child.RepeatInfo.RepeatType = 0;
+									child.RepeatInfo.RepeatType = RepeatType.None;
 									child.InfoKind = 2;
 									child.SheetName = dropData.sheetName;
 									child.CellValue.DataSource = cells.DataSource;
@@ -1958,7 +1958,7 @@ namespace JalvoRia.VBReport.Design
 									child.CellPosition.EndRowIndex = row - 1;
 									child.ID = child.CellPosition.ToString();
 									child.CellValue.DataType = dropData.dataType;
-									child.RepeatInfo.RepeatType = 0;
+									child.RepeatInfo.RepeatType = RepeatType.None;
 									child.InfoKind = 2;
 									child.SheetName = dropData.sheetName;
 									child.CellValue.DataSource = cells.DataSource;
@@ -1974,7 +1974,7 @@ namespace JalvoRia.VBReport.Design
 							cellInfo.CellPosition.EndRowIndex = dropData.ey - 1;
 							cellInfo.CellValue.DataType = DataType.Object;
 							cellInfo.CellPosition.RangeCell = true;
-							cellInfo.RepeatInfo.RepeatType = 0;
+							cellInfo.RepeatInfo.RepeatType = RepeatType.None;
 							cellInfo.InfoKind = 2;
 							cellInfo.SheetName = dropData.sheetName;
 							cellInfo.CellValue.DataSource = cells.DataSource;
@@ -1991,7 +1991,7 @@ namespace JalvoRia.VBReport.Design
 										child.CellPosition.EndRowIndex = row - 1;
 										child.ID = child.CellPosition.ToString();
 										child.CellValue.DataType = dropData.dataType;
-										child.RepeatInfo.RepeatType = 0;
+										child.RepeatInfo.RepeatType = RepeatType.None;
 										child.InfoKind = 2;
 										child.SheetName = dropData.sheetName;
 										child.CellValue.DataSource = cells.DataSource;
@@ -2008,7 +2008,7 @@ namespace JalvoRia.VBReport.Design
 							cellInfo.CellPosition.EndColumnIndex = dropData.sx - 1;
 							cellInfo.CellPosition.EndRowIndex = dropData.sy - 1;
 							cellInfo.CellValue.DataType = dropData.dataType;
-							cellInfo.RepeatInfo.RepeatType = 0;
+							cellInfo.RepeatInfo.RepeatType = RepeatType.None;
 							cellInfo.InfoKind = 2;
 							cellInfo.SheetName = dropData.sheetName;
 							cellInfo.CellValue.DataSource = cells.DataSource;
@@ -2056,7 +2056,7 @@ namespace JalvoRia.VBReport.Design
 								child.CellPosition.EndRowIndex = row - 1;
 								child.ID = child.CellPosition.ToString();
 								child.CellValue.DataType = dropData.dataType;
-								child.RepeatInfo.RepeatType = 0;
+								child.RepeatInfo.RepeatType = RepeatType.None;
 								child.InfoKind = 2;
 								child.SheetName = dropData.sheetName;
 								child.CellValue.DataSource = cells.DataSource;
@@ -2091,7 +2091,7 @@ namespace JalvoRia.VBReport.Design
 								child.CellPosition.EndRowIndex = row - 1;
 								child.ID = child.CellPosition.ToString();
 								child.CellValue.DataType = dropData.dataType;
-								child.RepeatInfo.RepeatType = 0;
+								child.RepeatInfo.RepeatType = RepeatType.None;
 								child.InfoKind = 2;
 								child.SheetName = dropData.sheetName;
 								child.CellValue.DataSource = cells.DataSource;
@@ -2108,7 +2108,7 @@ namespace JalvoRia.VBReport.Design
 					cellInfo.CellPosition.EndRowIndex = dropData.ey - 1;
 					cellInfo.CellValue.DataType = DataType.Object;
 					cellInfo.CellPosition.RangeCell = true;
-					cellInfo.RepeatInfo.RepeatType = 0;
+					cellInfo.RepeatInfo.RepeatType = RepeatType.None;
 					cellInfo.InfoKind = 2;
 					cellInfo.SheetName = dropData.sheetName;
 					cellInfo.CellValue.DataSource = cells.DataSource;
@@ -2125,7 +2125,7 @@ namespace JalvoRia.VBReport.Design
 								child.CellPosition.EndRowIndex = row - 1;
 								child.ID = child.CellPosition.ToString();
 								child.CellValue.DataType = dropData.dataType;
-								child.RepeatInfo.RepeatType = 0;
+								child.RepeatInfo.RepeatType = RepeatType.None;
 								child.InfoKind = 2;
 								child.SheetName = dropData.sheetName;
 								child.CellValue.DataSource = cells.DataSource;
@@ -2141,7 +2141,7 @@ namespace JalvoRia.VBReport.Design
 					cellInfo.CellPosition.EndColumnIndex = dropData.sx - 1;
 					cellInfo.CellPosition.EndRowIndex = dropData.sy - 1;
 					cellInfo.CellValue.DataType = dropData.dataType;
-					cellInfo.RepeatInfo.RepeatType = 0;
+					cellInfo.RepeatInfo.RepeatType = RepeatType.None;
 					cellInfo.InfoKind = 2;
 					cellInfo.SheetName = dropData.sheetName;
 					cellInfo.CellValue.DataSource = cells.DataSource;
@@ -2170,7 +2170,7 @@ namespace JalvoRia.VBReport.Design
 				cellInfo.CellPosition.EndColumnIndex = dropData.sx - 1;
 				cellInfo.CellPosition.EndRowIndex = dropData.sy - 1;
 				cellInfo.CellValue.DataType = dropData.dataType;
-				cellInfo.RepeatInfo.RepeatType = 0;
+				cellInfo.RepeatInfo.RepeatType = RepeatType.None;
 				cellInfo.InfoKind = 2;
 				cellInfo.SheetName = dropData.sheetName;
 				cellInfo.CellValue.DataSource = cells.DataSource;
@@ -2258,7 +2258,7 @@ namespace JalvoRia.VBReport.Design
 							dropData.sy == 0 ? 0 : dropData.sy - 1;
 						child.ID = child.CellPosition.ToString();
 						child.CellValue.DataType = dropData.dataType;
-						child.RepeatInfo.RepeatType = 0;
+						child.RepeatInfo.RepeatType = RepeatType.None;
 						child.InfoKind = 2;
 						child.SheetName = dropData.sheetName;
 						child.CellValue.DataSource = cells.DataSource;
