@@ -460,7 +460,7 @@ namespace JalvoRia.VBReport.Design
                 }
 			}
 
-			this.RemoveNode((TreeNode)node.Parent, node.Index, node);
+			this.RemoveNode(node.Parent, node.Index, node);
 			this.InsertNode(parentNode, index, node);
 
 			// The remove and insert just recorded are flagged as a pair so Undo and Redo replay
@@ -1294,11 +1294,11 @@ namespace JalvoRia.VBReport.Design
 			// so nodes out of view can be reached during a drag.
 			if (pos.Y < scrollMargin)
 			{	//上にスクロール
-				SendMessage(treeView.Handle, WM_VSCROLL, (IntPtr)SB_LINEUP, (IntPtr)0);
+				SendMessage(treeView.Handle, WM_VSCROLL, (IntPtr)SB_LINEUP, IntPtr.Zero);
 			}
 			else if (pos.Y > treeView.Bounds.Height - scrollMargin)
 			{	//下にスクロール
-				SendMessage(treeView.Handle, WM_VSCROLL, (IntPtr)SB_LINEDOWN, (IntPtr)0);
+				SendMessage(treeView.Handle, WM_VSCROLL, (IntPtr)SB_LINEDOWN, IntPtr.Zero);
 			}
 			TreeNode dragNode = treeView.GetNodeAt(pos);
 			if (dragNode == null)
@@ -1435,7 +1435,7 @@ namespace JalvoRia.VBReport.Design
 				{       //ノードのドロップ
 					TreeNode node = (TreeNode)e.Data.GetData(typeof(TreeNode));
 					// Dropping a node on itself only clears the label and the mark.
-					if ((object)node != (object)dropTreeNode)
+					if (node != dropTreeNode)
 					{
 						if (insertMode)
 						{

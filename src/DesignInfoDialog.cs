@@ -69,7 +69,7 @@ namespace JalvoRia.VBReport.Design
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            base.Close();
+            Close();
         }
 
         private void buttonOK_Click(object sender, EventArgs e)
@@ -153,8 +153,8 @@ namespace JalvoRia.VBReport.Design
                 embedVariable = textBoxEmbedInfo.Text;
                 closeBook = checkBoxCloseInfo.Checked;
                 // buttonOK has no DialogResult: the dialog closes with OK only here, after every check.
-                base.DialogResult = DialogResult.OK;
-                base.Close();
+                DialogResult = DialogResult.OK;
+                Close();
             }
         }
 

@@ -342,7 +342,7 @@ namespace JalvoRia.VBReport.Design
 								}
 
 								if(bitmap != null)
-									brush = new TextureBrush(bitmap as Image);
+									brush = new TextureBrush(bitmap);
 							}
 						}
 						if(info.dgTop > 0)
