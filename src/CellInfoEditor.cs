@@ -1589,7 +1589,7 @@ namespace JalvoRia.VBReport.Design
 						}
 						else            //セクションあり
 						{
-							SetDropData2(dropData);
+							SetSectionDropData(dropData);
 						}
 					}
 				}
@@ -1646,11 +1646,11 @@ namespace JalvoRia.VBReport.Design
 			SendMessage(treeView.Handle, TVM_SETINSERTMARK, (IntPtr)0, IntPtr.Zero);
 		}
 
-		private void SetDropData2(DropData dropData)
+		private void SetSectionDropData(DropData dropData)
 		{
 			//ドロップされたら、CellInfoに設定し、ノードに付加する
 			//エクセル:セル位置
-			CellInfo cellInfo = GetDropDataCellInfo2(dropData);
+			CellInfo cellInfo = GetSectionDropDataCellInfo(dropData);
 			CellInfo cellInfoTable = (CellInfo)dropTreeNode.Tag;
 			if (cellInfo == null)
 			{
@@ -1670,11 +1670,11 @@ namespace JalvoRia.VBReport.Design
 			TreeNode bookNode = treeView.Nodes[0];
 			((CellInfo)bookNode.Tag).ID = Path.GetFileNameWithoutExtension(excelFileName);
 			bookNode.Text = Path.GetFileNameWithoutExtension(excelFileName);
-			TreeNode node = GetNode2(cellInfo, cellInfo.InfoKind);
+			TreeNode node = GetSectionNode(cellInfo, cellInfo.InfoKind);
 			if (insertMode)
 			{
 				// In insert mode only a single cell becomes a new sibling. For a range on a
-				// non-sheet target, GetNode2 has already rewritten the target node.
+				// non-sheet target, GetSectionNode has already rewritten the target node.
 				if (!cellInfo.CellPosition.RangeCell)
 				{
 					InsertNode(dropTreeNode.Parent, dropTreeNode.Index, node);
@@ -1696,7 +1696,7 @@ namespace JalvoRia.VBReport.Design
                 {
                     if (cellInfo.CellPosition.RangeCell)     //明細部
                     {
-                        // Here node is dropTreeNode itself (see GetNode2), so this move reinserts
+                        // Here node is dropTreeNode itself (see GetSectionNode), so this move reinserts
                         // it at its own index. It is still recorded as a move pair.
                         MoveNode(dropTreeNode.Parent, dropTreeNode.Index, node);    //帳票ヘッダからの置き換え
                     }
@@ -1732,8 +1732,8 @@ namespace JalvoRia.VBReport.Design
 			return node;
 		}
 
-		//ノードの取得2
-		private TreeNode GetNode2(CellInfo cellInfo, int level)
+		//ノードの取得(セクションあり)
+		private TreeNode GetSectionNode(CellInfo cellInfo, int level)
 		{
 			// On a sheet, or for a single cell, a new node is made. A range dropped on any other
 			// node reuses that node: its text, icon and tag are replaced, and the new children are
@@ -2151,7 +2151,7 @@ namespace JalvoRia.VBReport.Design
 		}
 
 		//ドロップデータからCellInfoを取得(セクションあり)
-		private CellInfo GetDropDataCellInfo2(DropData dropData)
+		private CellInfo GetSectionDropDataCellInfo(DropData dropData)
 		{
 			// The kind of the drop target decides the result. A book or sheet target refuses a
 			// single cell. Whole rows and columns are refused for every target. A sheet receives a
