@@ -1705,9 +1705,8 @@ namespace JalvoRia.VBReport.Design
                         InsertNode(dropTreeNode, dropTreeNode.Nodes.Count, node);   //明細/フッタへの追加
                     }
                 }
-				TreeNode dropNode = node;
-				dropNode.Expand();
-				treeView.SelectedNode = dropNode;
+				node.Expand();
+				treeView.SelectedNode = node;
 			}
 			propertyGrid.Refresh();
 			dropLabel.Visible = false;

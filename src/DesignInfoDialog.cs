@@ -854,8 +854,7 @@ namespace JalvoRia.VBReport.Design
                         code += "Dim myAssembly As System.Reflection.Assembly = System.Reflection.Assembly.GetExecutingAssembly()\r\n";
                         code += string.Format("Dim {0} As System.IO.Stream = myAssembly.GetManifestResourceStream(Me.GetType().Namespace & \".\" & \"{1}\")\r\n", streamName, templateName);
                     }
-                    string fileArgument = quote + fileName + "\"";
-                    code = code + componentName + ".OpenBookEmbed(" + fileArgument + ", " + streamName + ")";
+                    code = code + componentName + ".OpenBookEmbed(" + quote + fileName + "\", " + streamName + ")";
                     if (language == Language.CSharp)
                     {
                         code += ";";
