@@ -243,8 +243,8 @@ namespace JalvoRia.VBReport.Design
 
 			//属性情報・フォント情報・セル情報を取得
 			CellAttrInfo info = new CellAttrInfo();
-			CellAttrInfo info2 = new CellAttrInfo();
-			bool bFound = false;
+			CellAttrInfo lastDrawnInfo = new CellAttrInfo();
+			bool bDrawn = false;
 			int len = vdata.cellData.Count;
 			Dictionary<string, Bitmap> dicBitmap = new Dictionary<string,Bitmap>();
 			for(int i = 0;i < len;i ++)
@@ -258,7 +258,7 @@ namespace JalvoRia.VBReport.Design
 					data.start.X < 0 || data.start.Y < 0)
 					continue;
 				
-				bool bFound2 = true;
+				bool bHidden = true;
 				// Stays true only while every column in the cell's span has zero width. The row
 				// check below runs only if at least one column is visible, so cells that are fully
 				// hidden horizontally are never drawn.
@@ -266,25 +266,25 @@ namespace JalvoRia.VBReport.Design
 				{
 					if(vdata.cellWidth[j] != 0)
 					{
-						bFound2 = false;
+						bHidden = false;
 						break;
 					}
 				}
-				if(bFound2 == false)
+				if(bHidden == false)
 				{
-					bFound2 = true;
+					bHidden = true;
 					for(int j = data.start.Y;j <= data.start.Height && j < vdata.cellHeight.Length;j ++)
 					{
 						if(vdata.cellHeight[j] != 0)
 						{
-							bFound2 = false;
+							bHidden = false;
 							break;
 						}
 					}
 
 					// The cell is drawn only when at least one of its rows also has non-zero
 					// height and it has a stored record (pos >= 0).
-					if(bFound2 == false && data.pos >= 0)
+					if(bHidden == false && data.pos >= 0)
 					{
 						// The record holds the attribute index followed by the type. The two reads
 						// must stay in this order, and the text info read further down continues
@@ -369,21 +369,21 @@ namespace JalvoRia.VBReport.Design
 							// the left on the same rows, its first column is visible, and its
 							// right border has the same style as this left border. This way the
 							// shared edge is drawn once, by that cell's right border.
-							bool bFound3 = true;
-							if(bFound == true)
+							bool bDrawLeft = true;
+							if(bDrawn == true)
 							{
-								// info2 and bFound refer to the last cell that was actually drawn,
-								// while data2 is simply the previous entry in the list.
-								CellData data2 = vdata.cellData[i - 1];
-								if(data.start.Y == data2.start.Y && data.start.Height == data2.start.Height &&
-									data.start.X - 1 == data2.start.Width && vdata.cellWidth[data2.start.X] != 0 &&
-									info2.dgRight == info.dgLeft)
+								// lastDrawnInfo and bDrawn refer to the last cell that was actually
+								// drawn, while prevData is simply the previous entry in the list.
+								CellData prevData = vdata.cellData[i - 1];
+								if(data.start.Y == prevData.start.Y && data.start.Height == prevData.start.Height &&
+									data.start.X - 1 == prevData.start.Width && vdata.cellWidth[prevData.start.X] != 0 &&
+									lastDrawnInfo.dgRight == info.dgLeft)
 								{
-									bFound3 = false;
+									bDrawLeft = false;
 								}
 							}
 
-							if(bFound3 == true)
+							if(bDrawLeft == true)
 							{
 								borderLeft = new ExcelGridView.Border(GetLineStyle(info.dgLeft), GetBorderWeight(info.dgLeft), 
 									document.ExcelFileType == ExcelFileType.Xls ? document.GetPalette(info.icvLeft) :
@@ -455,8 +455,8 @@ namespace JalvoRia.VBReport.Design
 							new ExcelGridView.RangeInfo(data.start.X, data.start.Y, x, y,
 								brush, borderLeft, borderTop, borderRight, borderBottom, 
 								borderDiag1, borderDiag2, null, null));
-						info2 = info;
-						bFound = true;
+						lastDrawnInfo = info;
+						bDrawn = true;
 
                         // Type 0 carries no text. Only the merge span is registered, so that the
                         // grid treats the merged area as one cell.
