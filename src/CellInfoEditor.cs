@@ -1517,7 +1517,7 @@ namespace JalvoRia.VBReport.Design
 			// ExcelDrop.GetVariableData is asked for variable fields using keyword, and each
 			// result becomes a single-cell field.
 			if ((dragEventArgs.KeyState & 4) == 4)
-			{       //ctrl
+			{       //shift
 				VariableData[] variableData = ExcelDrop.GetVariableData(dragEventArgs, keyword, deleteKeyword);
 				if (variableData != null && variableData.Length > 0)
 				{
