@@ -326,22 +326,12 @@ namespace JalvoRia.VBReport.Design
             textBoxDataSetName.Text = dataSetName;
             textBoxCounterName.Text = counterName;
             // Setting the index raises comboBoxOpenInfo_SelectedIndexChanged, which sets the
-            // enabled states. The lines below keep them: every mode takes a file name, and
-            // Overlay and Embed take a template name.
+            // enabled states.
             comboBoxOpenInfo.SelectedIndex = (int)openType;
             comboBoxVersion.SelectedIndex = ((int)version) - 2;
             textBoxSheetCount.Text = sheetCount.ToString();
             textBoxFileName.Text = fileName;
-            if (openType == OpenType.Embed)
-            {
-                textBoxFileName.Enabled = true;
-            }
             textBoxTemplateName.Text = templateName;
-            if (openType != OpenType.Overlay && openType != OpenType.Embed)
-            {
-                textBoxTemplateName.Enabled = false;
-                buttonRefTemplate.Enabled = false;
-            }
             textBoxEmbedInfo.Text = embedVariable;
             checkBoxCloseInfo.Checked = closeBook;
         }
