@@ -91,7 +91,7 @@ namespace JalvoRia.VBReport.Design
                             MessageBox.Show("ファイル名を入力してください。", "ExcelCreator 2016", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             return;
                         }
-                        else if (!int.TryParse(textBoxSheetCount.Text, out sheetCount))
+                        else if (!int.TryParse(textBoxSheetCount.Text, out _))
                         {
                             MessageBox.Show("シート数を入力してください。", "ExcelCreator 2016", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             return;
