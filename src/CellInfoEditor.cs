@@ -332,8 +332,10 @@ namespace JalvoRia.VBReport.Design
             treeView.Focus();
             treeView.SelectedNode = treeView.Nodes[0];
 
-            // The undo history refers to the nodes just discarded, so it is cleared.
+            // The undo history and the last drag target refer to the nodes just discarded, so they are cleared.
             ClearUndo();
+            dropTreeNode = null;
+            insertMode = false;
 
             OnEditModified();
         }
@@ -352,8 +354,10 @@ namespace JalvoRia.VBReport.Design
 
 			this.cells = cells;
 
-			// The history belongs to the replaced tree and is cleared.
+			// The history and the last drag target belong to the replaced tree and are cleared.
 			ClearUndo();
+			dropTreeNode = null;
+			insertMode = false;
 			OnEditModified();
 		}
 

@@ -142,6 +142,32 @@ namespace JalvoRia.VBReport.Design.Tests
 		}
 
 		[Fact]
+		public void OpenExcelAfterADragAndNewAddsTheNamesToTheNewSheet()
+		{
+			string path = Workbook(false);
+			Cells cells = new Cells();
+			CellInfo sheet = new CellInfo { ID = "Sheet1", InfoKind = 1 };
+			sheet.CellInfoes.Add(new CellInfo { ID = "A", InfoKind = 2 });
+			sheet.CellInfoes.Add(new CellInfo { ID = "B", InfoKind = 2 });
+			cells.BookInfo.CellInfoes.Add(sheet);
+			Ui.Run(() =>
+			{
+				DesignerForm form = Open(cells);
+				TreeNode sheetNode = Tree(form).Nodes[0].Nodes[0];
+				EditorTests.Drop(form, new DataObject(sheetNode.Nodes[1]), sheetNode.Nodes[0], true);
+				Ui.AnswerMessage(DialogResult.Yes);
+				AnswerReportType(false);
+				Ui.Click(form, "newFileMenu");
+				Ui.AnswerFile(path);
+				AnswerSheet("Data", true);
+				Ui.Answer<RepeatTypeDialog>(d => d.DialogResult = DialogResult.OK);
+				Ui.Click(form, "openExcelFileMenu");
+				Assert.Equal("Data(**name,**qty,Total(B6,C6))", Shape(Tree(form).Nodes[0].Nodes[0]));
+				form.Dispose();
+			});
+		}
+
+		[Fact]
 		public void OpenExcelReadsStylesOtherProgramsWrite()
 		{
 			XSSFWorkbook book = new XSSFWorkbook();
